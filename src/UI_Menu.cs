@@ -46,7 +46,8 @@ public class UI_Menu : MonoBehaviour
         // The scale is captured on every enable, so OnDisable can restore it after any rotation
         // sequence is killed.
         leaderBtnScaleInitial = leaderBtn.transform.localScale;
- 
+
+        StartCoroutine(ButtonEffects());
     }
 
     private void OnDisable()
@@ -74,6 +75,12 @@ public class UI_Menu : MonoBehaviour
     {
         yield return null;
         Mangers.Game.SetState(typeof(PlayState));
+    }
+
+    public void OpenLeaderboard()
+    {
+        Mangers.Sound.PlayClick();
+        Mangers.Game.SetState(typeof(LeaderboardState));
     }
 
     public void ExitGame()

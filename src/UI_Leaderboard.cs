@@ -1,0 +1,13 @@
+using TMPro;
+using UnityEngine;
+
+public class UI_Leaderboard : MonoBehaviour
+{
+    public TextMeshProUGUI scores;
+
+    public void GoMenu()
+    {
+        Mangers.Sound.PlayClick();
+        Mangers.Game.SetState(typeof(MenuState));
+    }
+}
