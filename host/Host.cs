@@ -72,7 +72,7 @@ public static class Host
     {
         foreach (var o in World.objects.Where(o => o.activeInHierarchy && o.transform.parent == parent).ToList())
         {
-            var shown = o.components.Select(c => c.ToString()).Where(s => !string.IsNullOrEmpty(s) && s != o.name);
+            var shown = o.components.Select(c => c.ToString()).Where(s => !string.IsNullOrEmpty(s));
             Console.WriteLine(indent + o.name + (shown.Any() ? ": " + string.Join(" | ", shown) : ""));
             Show(o.transform, indent + "  ");
         }

@@ -17,18 +17,12 @@ public class LeaderboardManager : MonoBehaviour
         string name = Mangers.SaveLoad.playerData.Country;
         string score = Mangers.Score.Score.ToString();
         string hash = Md5(name + score + Constants.MASTER);
-        StartCoroutine(Send(Constants.ADDSCORE_URL + "name=" + WWW.EscapeURL(name) + "&score=" + score + "&hash=" + hash));
+        new WWW(Constants.ADDSCORE_URL + "name=" + WWW.EscapeURL(name) + "&score=" + score + "&hash=" + hash);
     }
 
     public void GetScores()
     {
         StartCoroutine(LoadScores());
-    }
-
-    private IEnumerator Send(string url)
-    {
-        WWW post = new WWW(url);
-        yield return post;
     }
 
     private IEnumerator LoadScores()
