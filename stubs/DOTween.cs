@@ -10,7 +10,8 @@ namespace DG.Tweening
 
     public class Tween
     {
-        internal float duration, elapsed;
+        internal float duration;
+        float elapsed;
         internal bool killed;
         int loops = 1;
         LoopType loopType;
