@@ -61,6 +61,7 @@ public class PlayerController : MonoBehaviour
                     touchAgain = false;
                     Mangers.Sound.PlayTapBall();
                     ChangePosition();
+                    break;
                 }
             }
         }

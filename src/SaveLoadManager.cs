@@ -59,7 +59,7 @@ public class SaveLoadManager : MonoBehaviour
         //Creamos un objecto para serializar
         BinaryFormatter bf = new BinaryFormatter();
         //creamos un archivo
-        FileStream file = File.Create(dataPath);
+        using FileStream file = File.Create(dataPath);
         bf.Serialize(file, playerData);
         file.Close();
     }
@@ -75,7 +75,7 @@ public class SaveLoadManager : MonoBehaviour
             // Only PlayerData may be rebuilt from the file; any other type name makes Deserialize
             // throw.
             bf.Binder = new PlayerDataBinder();
-            FileStream file = File.Open(dataPath, FileMode.Open, FileAccess.Read);
+            using FileStream file = File.Open(dataPath, FileMode.Open, FileAccess.Read);
             PlayerData data = (PlayerData)bf.Deserialize(file);
 
             file.Close();

@@ -21,10 +21,11 @@ public class UI_EndGame : MonoBehaviour
     public ParticleSystem recordPS;
 
     public string screenShotName = "screenshot.png";
+    Sequence recordSeq;
 
     /// <summary>
-    /// The count-up runs each time the end screen is shown. OnDisable hides its parts so the next
-    /// showing starts empty.
+    /// The count-up runs each time the end screen is shown. OnDisable hides its parts and stops the
+    /// record badge's punch so the next showing starts empty.
     /// </summary>
     private void OnEnable()
     {
@@ -37,6 +38,8 @@ public class UI_EndGame : MonoBehaviour
         bestGO.SetActive(false);
         buttonsGO.SetActive(false);
         recordGO.SetActive(false);
+        recordSeq.Kill();
+        recordGO.transform.localScale = Vector3.one;
     }
 
     public void GoMenu()
@@ -119,10 +122,10 @@ public class UI_EndGame : MonoBehaviour
         if (Mangers.Score.Score >= Mangers.SaveLoad.playerData.BestScore)
         {
             recordGO.SetActive(true);
-            Sequence mySequence = DOTween.Sequence();
-            mySequence.Append(recordGO.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 1), 1, 2, 1));
-            // The punch repeats forever, back and forth, while the record badge is shown.
-            mySequence.SetLoops(-1, LoopType.Yoyo);
+            recordSeq = DOTween.Sequence();
+            recordSeq.Append(recordGO.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 1), 1, 2, 1));
+            // The punch repeats back and forth while the record badge is shown; OnDisable kills it.
+            recordSeq.SetLoops(-1, LoopType.Yoyo);
             recordPS.Play();
         }
         else 

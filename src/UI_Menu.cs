@@ -101,6 +101,7 @@ public class UI_Menu : MonoBehaviour
         if (!optionsOpen)
         {
             optionsOpen = true;
+            configOpen = false;
             moreOptions.SetActive(true);
             configOptions.SetActive(false);
         }
@@ -119,6 +120,7 @@ public class UI_Menu : MonoBehaviour
         if (!configOpen)
         {
             configOpen = true;
+            optionsOpen = false;
             configOptions.SetActive(true);
             moreOptions.SetActive(false);
 
@@ -150,8 +152,7 @@ public class UI_Menu : MonoBehaviour
     {
         Mangers.Sound.PlayClick();
 
-        // "sound" stores 1 for muted and 0 for music on. With no key yet, a press mutes and stores
-        // 1 but leaves the sprite as it is.
+        // "sound" stores 1 for muted and 0 for music on. With no key yet, a press mutes and stores 1.
         if (PlayerPrefs.HasKey("sound"))
         {
             if (PlayerPrefs.GetInt("sound") == 1)
@@ -171,6 +172,7 @@ public class UI_Menu : MonoBehaviour
         {
             Mangers.Sound.MusicaMute(true);
             PlayerPrefs.SetInt("sound", 1);
+            soundImageButton.sprite = Resources.Load<Sprite>("Sprites/UI/musicaoff18");
         }
 
         PlayerPrefs.Save();

@@ -21,6 +21,7 @@ public class UI_PreMenu : MonoBehaviour
     public TextMeshProUGUI consecutiveDaysTextMesh;
 
     private string selectedCountry = string.Empty;
+    private Sequence tutorialSeq, titleFlagsSeq;
 
     #region GENERAL METHODS
 
@@ -46,15 +47,15 @@ public class UI_PreMenu : MonoBehaviour
             else
             {
                 tutorialGO.SetActive(true);
-                Sequence seq = DOTween.Sequence();
-                seq.Append(buttonTutorial.transform.DOScale(0.75f, 0.45f));
-                seq.SetLoops(-1, LoopType.Yoyo);
+                tutorialSeq = DOTween.Sequence();
+                tutorialSeq.Append(buttonTutorial.transform.DOScale(0.75f, 0.45f));
+                tutorialSeq.SetLoops(-1, LoopType.Yoyo);
             }
 
         }
     }
 
-    // Hides every panel of this menu
+    // Hides every panel of this menu and stops its looping tweens
     private void OnDisable()
     {
         tutorialGO.SetActive(false);
@@ -62,6 +63,8 @@ public class UI_PreMenu : MonoBehaviour
         flagsGO.SetActive(false);
         connectionGO.SetActive(false);
         dailyRewardGO.SetActive(false);
+        tutorialSeq.Kill();
+        titleFlagsSeq.Kill();
 
     }
     #endregion
@@ -126,9 +129,9 @@ public class UI_PreMenu : MonoBehaviour
 
     public void ButtonEffect()
     {
-        Sequence seq = DOTween.Sequence();
-        seq.Append(tituloFlagsGO.transform.DOPunchScale(new Vector3(0.2f, 0.1f, 1.0f), 1.0f, 2, 1.0f));
-        seq.SetLoops(-1, LoopType.Yoyo);
+        titleFlagsSeq = DOTween.Sequence();
+        titleFlagsSeq.Append(tituloFlagsGO.transform.DOPunchScale(new Vector3(0.2f, 0.1f, 1.0f), 1.0f, 2, 1.0f));
+        titleFlagsSeq.SetLoops(-1, LoopType.Yoyo);
     }
 
 }

@@ -226,6 +226,10 @@ public class GameTests
         int second = EndRun();
         Do("press Menu");
         Assert.Equal((first + second).ToString(), Text("Total score"));
+        // The record badge's punch stops with the end screen.
+        var badge = Mangers.UI.endGame.recordGO.transform;
+        Do("wait 0.3");
+        Assert.Equal(Vector3.one, badge.localScale);
 
         Start();
         var data = Mangers.SaveLoad.playerData;
@@ -238,7 +242,8 @@ public class GameTests
         ToMenu();
         Do("press Play", "tap left", "wait 0.5");
         int before = Mangers.Score.Score;
-        Put(Mangers.Enemy.goalPrefab, Constants.LEFT_LINE, -5.9f).GetComponent<Defender>().carril = 0;
+        var goal = Put(Mangers.Enemy.goalPrefab, Constants.LEFT_LINE, -5.9f);
+        goal.GetComponent<Defender>().carril = 0;
         Do("wait 0.2");
         Assert.Equal(before + Constants.GOAL_POINTS, Mangers.Score.Score);
         Assert.Equal(1, Mangers.Game.goals);
@@ -246,7 +251,7 @@ public class GameTests
         Assert.False(Mangers.Game.rightParticles.isPlaying);
         Assert.True(Shown("GOAL!"));
         Do("wait 1.8");
-        Assert.DoesNotContain(World.objects, o => o.name == "Goal(Clone)");
+        Assert.DoesNotContain(goal, World.objects);
         Assert.False(Shown("GOAL!"));
     }
 
