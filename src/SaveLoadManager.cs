@@ -68,8 +68,8 @@ public class SaveLoadManager : MonoBehaviour
     {
         // se comprueba si el archivo no path con lo anterior podemos comprar el archivo
 
-        bool exit = File.Exists(dataPath);
-        if (exit)
+        bool exists = File.Exists(dataPath);
+        if (exists)
         {
             BinaryFormatter bf = new BinaryFormatter();
             // Only PlayerData may be rebuilt from the file; any other type name makes Deserialize
@@ -82,11 +82,11 @@ public class SaveLoadManager : MonoBehaviour
             // playerData is replaced only after a full read. Without a file this returns false and
             // keeps the defaults.
             playerData = data;
-            return exit;
+            return exists;
         }
         else
         {
-            return exit;
+            return exists;
         }
     }
 

@@ -87,7 +87,7 @@ public class UI_EndGame : MonoBehaviour
         bestGO.SetActive(true);
         bestScore.SetText(Mangers.SaveLoad.playerData.BestScore.ToString());
         yield return new WaitForSeconds(0.2f);
-        buttonsGO.gameObject.SetActive(true);
+        buttonsGO.SetActive(true);
     }
 
     /// <summary>

@@ -107,12 +107,12 @@ public class UI_PreMenu : MonoBehaviour
 
 
     // Tutorial If the user press Yes/No Button
-    public void ButtonAreYouSure(bool _asnswer)
+    public void ButtonAreYouSure(bool _answer)
     {     
 
         // Yes saves the country and moves on to the daily reward. No closes only the confirmation
         // and keeps the flag panel open.
-        if (_asnswer)
+        if (_answer)
         {
             Mangers.SaveLoad.playerData.Country = selectedCountry;
             Mangers.SaveLoad.Save();
