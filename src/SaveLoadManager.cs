@@ -61,7 +61,6 @@ public class SaveLoadManager : MonoBehaviour
         //creamos un archivo
         using FileStream file = File.Create(dataPath);
         bf.Serialize(file, playerData);
-        file.Close();
     }
 
     public bool Load()
@@ -78,7 +77,6 @@ public class SaveLoadManager : MonoBehaviour
             using FileStream file = File.Open(dataPath, FileMode.Open, FileAccess.Read);
             PlayerData data = (PlayerData)bf.Deserialize(file);
 
-            file.Close();
             // playerData is replaced only after a full read. Without a file this returns false and
             // keeps the defaults.
             playerData = data;
